@@ -1,0 +1,5 @@
+public class JMessageData {
+	public string str;
+	public float startTime;
+	public float endTime;
+}
