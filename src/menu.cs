@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Security.Cryptography;
-using Json_Writer;
 using System;
 
 using Prime31;

@@ -7,7 +7,7 @@ using UnityEngine;
 /// Drives a car on four wheel colliders from touch state read each physics step, picks a gear from
 /// wheel rpm, and ends the level on collision with named objects.
 /// </summary>
-public class player : MonoBehaviour
+public class JControlledCar : MonoBehaviour
 {
     public WheelCollider frontleft;
     public WheelCollider frontright;
@@ -49,7 +49,11 @@ public class player : MonoBehaviour
     public static int currentlevel=0;
     string levelname;
     GUITexture pausebg;
-    public static bool gamepause =false;
+    public static bool ispaused =false;
+    public static bool started;
+    public static bool disableLoadDrag;
+    public static GameObject BrakeHelp;
+    public static GameObject CubeCamara, topviewcamera;
     public GUIStyle pauseStyle;
     GUITexture pausesymbol;
           public Texture2D camsymbol;
@@ -113,6 +117,9 @@ public class player : MonoBehaviour
         pausebg.pixelInset = menu.scaledRect(0f, 0f, pausebg.gameObject.guiTexture.pixelInset.width, pausebg.gameObject.guiTexture.pixelInset.height);
         // The pause screen stays hidden until the pause button is touched.
         pausebg.gameObject.SetActive(false);
+        BrakeHelp = GameObject.Find("BrakeHelp");
+        CubeCamara = GameObject.Find("CubeCamara");
+        topviewcamera = GameObject.Find("topviewcamera");
         }
 
 
@@ -120,9 +127,12 @@ public class player : MonoBehaviour
     {
         // Lowering the centre of mass by 1.5 units makes the car harder to roll over in turns.
         rigidbody.centerOfMass = rigidbody.centerOfMass + new Vector3(0, -1.5f, 0);
+        timeseconds = 0f;
+        StartCoroutine(newsmoothfollow.waitToRemoveALLHelp());
     }
     void FixedUpdate()
     {
+        timeseconds += Time.deltaTime;
         slipForwardFriction = 0.05f;
         slipSidewayFriction = 0.022f;
 
@@ -132,7 +142,7 @@ public class player : MonoBehaviour
         mySidewayFriction = frontleft.sidewaysFriction.stiffness;
         isaccelarate = multitouch.accelG;
             isbrake =  multitouch.deAccelG;
-             steeringangle =  steerworking.wheelAngle;
+             steeringangle =  steering.angle;
             isreverse =  multitouch.gearG;
  
 		print ("isaccc"+isaccelarate);
@@ -146,6 +156,7 @@ public class player : MonoBehaviour
 
         if (isaccelarate)
         {
+                started = true;
                 if (isreverse)
                 {
                   // Reverse torque is a tenth of the engine's, negative, and split half to each
@@ -211,6 +222,10 @@ public class player : MonoBehaviour
             MovementControl(Input.mousePosition);
         }
     }
+    public static void LevelFail()
+    {
+        Application.LoadLevel("levelfail");
+    }
     void OnCollisionEnter(Collision col)
     {
         // Matching is by exact object name, so renamed or cloned obstacles ("obstacle (1)") are
@@ -238,6 +253,7 @@ public class player : MonoBehaviour
             
             pausebg.gameObject.SetActive(true);
             Time.timeScale = 0;
+            ispaused = true;
         }
 
         // Wheel circumference times rpm as a speed figure; only its sign matters here, as

@@ -1,0 +1,37 @@
+// The start, in the host's part: builds the main menu's objects as menu.cs finds them, with the
+// in-app purchase and page-ad objects the menu calls, runs the frames of its intro, taps Start and
+// prints the level that loads.
+using System;
+using UnityEngine;
+
+public static class Program
+{
+	public static void BuildMenu ()
+	{
+		GameObject camera = new GameObject ("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera> ();
+		new GameObject ("ButtonclickSound").AddComponent<AudioSource> ();
+		Host.Texture ("menu_bg", 0, 0, 1280, 800);
+		foreach (string name in new string[] { "menu_hillclimb", "newStart", "SettingsBtn", "rateUs", "NoAds", "storebtn", "Google", "moregames" })
+			Host.Texture (name, -1, -1, 256, 80);
+		GameObject inApps = new GameObject ("InApps");
+		OBMENOInApps skus = inApps.AddComponent<OBMENOInApps> ();
+		skus.key = "host-public-key";
+		skus.allSkus = new string[] { "noads", "alltrucks", "alltrucksandlevels" };
+		inApps.AddComponent<OBMENOInAppManager> ();
+		new GameObject ("gameConfigs").AddComponent<gameConfigs> ();
+		new GameObject ("menu").AddComponent<menu> ();
+	}
+
+	public static void Main ()
+	{
+		Host.Reset ();
+		Host.Level ("menu");
+		BuildMenu ();
+		Host.Run (3);
+		Console.WriteLine ("menu: interstitials shown: " + string.Join (", ", AdNetwork.shown));
+		Host.Tap (GameObject.Find ("newStart").guiTexture);
+		Console.WriteLine ("menu: Start loads \"" + Application.loadedLevelName + "\"");
+	}
+}
