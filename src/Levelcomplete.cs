@@ -280,9 +280,8 @@ public int a , b;
 		// Abs lets a negative timer value grade the same as a positive one.
 		_totalSecs= System.Math.Abs(JControlledCar.timeseconds);
 			
-		// Times of exactly 30 or 120 seconds match no branch, so no medal flag is set and
-		// levelscore keeps its static value from an earlier run.
-		if(_totalSecs >30 && _totalSecs < 120)
+		// 30 s up to 120 s is silver, 120 s and over bronze, under 30 s gold.
+		if(_totalSecs >=30 && _totalSecs < 120)
 		{
 			draw2Stars=true;
 			
@@ -290,7 +289,7 @@ public int a , b;
 			timebonus=200;
 			medalname = "Silver";
 		}
-		else if(_totalSecs >120)
+		else if(_totalSecs >=120)
 		{
 			draw1Stars=true;
 			medalname = "Bronze";

@@ -171,7 +171,6 @@ public class SelectCar : MonoBehaviour
                     {
 						GameObject.Find ("ButtonclickSound").audio.Play ();
                         clickCount++;
-                        clickCount = 1;
                         iTween.MoveTo(Bikes, iTween.Hash("x", clickCount * -increase, "time", 0.5f));
 
                     }
@@ -187,7 +186,7 @@ public class SelectCar : MonoBehaviour
                     }
                     else
                     {
-                        iTween.MoveTo(Bikes, iTween.Hash("x", Bikes.transform.position.x - increase, "time", 0.1));
+                        iTween.MoveTo(Bikes, iTween.Hash("x", Bikes.transform.position.x + increase, "time", 0.1));
                     }
 
                 }

@@ -148,8 +148,8 @@ public class Store : MonoBehaviour
 				// A lock is hidden only when the stored string is exactly "true"; a missing key or
 				// any other value leaves the offer on screen.
 				if (PlayerPrefs.GetString (gameEnum.NoAds) == "true") {
-						if (lockTex1)
-								lockTex1.gameObject.SetActive (false);
+						if (lockTex2)
+								lockTex2.gameObject.SetActive (false);
 				}
 				// All six truck flags from 2 to 7 must read "true" before the unlock-trucks offer
 				// is hidden.
@@ -159,8 +159,8 @@ public class Store : MonoBehaviour
 						&& PlayerPrefs.GetString (gameEnum.Truck5UnLocked) == "true"
 						&& PlayerPrefs.GetString (gameEnum.Truck6UnLocked) == "true"
 						&& PlayerPrefs.GetString (gameEnum.Truck7UnLocked) == "true") {
-						if (lockTex2)
-								lockTex2.gameObject.SetActive (false);
+						if (lockTex1)
+								lockTex1.gameObject.SetActive (false);
 				}
 				// The trucks-and-levels offer hides only when at least 15 levels are unlocked and
 				// trucks 2 through 7 are all unlocked, so buying trucks alone leaves this offer

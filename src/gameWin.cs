@@ -186,8 +186,7 @@ public class gameWin : MonoBehaviour {
 		iTween.MoveTo(google.gameObject,iTween.Hash("x",_googlepos.x,"y",_googlepos.y,"z",_googlepos.z,"time",0.5,"delay",1,"easetype","easeOutQuint"));
 
 		iTween.MoveTo(rateUs.gameObject,iTween.Hash("x",_ratepos.x,"y",_ratepos.y,"z",_ratepos.z,"time",0.5,"delay",1,"easetype","easeOutQuint"));
-		// Only the one star object chosen by showRating moves in; if no flag is set, no star
-		// appears.
+		// Only the one star object chosen by showRating moves in.
 		if(draw1Stars)
 			iTween.MoveTo(star1.gameObject,iTween.Hash("y",_star1pos.y,"time",0.5,"delay",1,"easetype","easeOutQuint"));
 		else if(draw2Stars)
@@ -236,16 +235,15 @@ public class gameWin : MonoBehaviour {
 		_totalSecs = Math.Abs(JControlledCar.timeseconds);
 		print("time"+ _totalSecs);
 		
-		// Exactly 30 or exactly 120 seconds matches no branch, so no star is set, timebonus stays
-		// 0 and the static levelscore keeps whatever value it last held.
-		if(_totalSecs > 30f && _totalSecs <120f)
+		// 30 s up to 120 s gives 2 stars, 120 s and over 1 star, under 30 s 3 stars.
+		if(_totalSecs >= 30f && _totalSecs <120f)
 		{
 			draw2Stars = true;
 			levelscore = 200;
 			timebonus = 200;
 		}
 		
-		else if(_totalSecs > 120f)
+		else if(_totalSecs >= 120f)
 		{
 			draw1Stars = true;
 			timebonus = 100;

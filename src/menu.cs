@@ -66,13 +66,16 @@ public class menu : MonoBehaviour
 	
 	
 
+	public static bool prefsCleared;
 	/// <summary>
-	/// Every saved PlayerPrefs key is erased each time this scene loads, not only on first launch.
+	/// Every saved PlayerPrefs key is erased on the first menu load of a run only.
 	/// </summary>
 	void Awake ()
 	{
 		//called at the startup
-		PlayerPrefs.DeleteAll();
+		if (!prefsCleared)
+			PlayerPrefs.DeleteAll();
+		prefsCleared = true;
 
 	}
 	

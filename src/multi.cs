@@ -57,7 +57,8 @@ public class multi : MonoBehaviour {
 										initialMouseAngle = Mathf.Atan2 (mouseDifference.y, mouseDifference.x) - angle * Mathf.Deg2Rad;
 										rotating = true;
 								}
-						} else if (touch.phase == TouchPhase.Began && rotating) {	
+						} else if (touch.phase == TouchPhase.Moved && rotating) {	
+				guiMouse = new Vector2 (touch.position.x, Screen.height - touch.position.y);
 
 				Vector2 mouseDifference = guiMouse - pivot;
 				
@@ -93,7 +94,7 @@ public class multi : MonoBehaviour {
 				RaycastHit hit;
 				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
 				if (Physics.Raycast(ray, out hit)) {
-					if(GameObject.Find("Drive")){
+					if(hit.collider.name=="Drive"){
 						if(Input.GetTouch(i).phase == TouchPhase.Began){
 							isacc = true;
 						}

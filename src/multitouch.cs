@@ -42,7 +42,7 @@ gearG = false;
 		Gbrake.pixelInset = new Rect(0 , 0, Screen.width / 18, Screen.height/8f);
 		
 		// GameObject.Find sees only active objects, so this must be active at load. Taps are
-		// ignored while it is hidden.
+		// ignored while it is hidden; Update shows it once the camera intro is over.
 		controls = GameObject.Find ("NewPlayareabtns");
 		controls.SetActive (false);
 		
@@ -66,6 +66,7 @@ gearG = false;
 		// Cleared every frame, so a flag stays true only while input holds it.
 		accelG=false;
 		deAccelG = false;
+		if (newsmoothfollow.camera_animation_over) controls.SetActive (true);
 		
 		
 		Input.multiTouchEnabled = true;

@@ -137,8 +137,9 @@ public class settings : MonoBehaviour
         if (resetbutton.GetScreenRect().Contains(position))
         {
 
-            // A touch on reset only prints a message.
+            // A touch on reset erases the saved progress.
             print(":::resetrttt");
+            PlayerPrefs.DeleteAll();
         }
         if (homebtn.GetScreenRect().Contains(position))
         {

@@ -1,5 +1,5 @@
-// Stand-in for the Prime31 Google in-app billing plug-in: GoogleIAB answers at once through the
-// GoogleIABManager events. Nothing is ever paid unless a test marks it with markPaid or markOwned.
+// Stand-in for the Prime31 Google in-app billing plug-in: GoogleIAB answers through the
+// GoogleIABManager events at the start of the next frame, as the device's plug-in does. Nothing is ever paid unless a test marks it with markPaid or markOwned.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ public static class GoogleIAB
 
 	public static void init (string publicKey)
 	{
-		GoogleIABManager.raiseBillingSupported ();
+		Host.Post (() => GoogleIABManager.raiseBillingSupported ());
 	}
 
 	public static void queryInventory (string[] skus)
@@ -25,27 +25,28 @@ public static class GoogleIAB
 				purchases.Add (purchase);
 			infos.Add (new GoogleSkuInfo { productId = sku });
 		}
-		GoogleIABManager.raiseQueryInventorySucceeded (purchases, infos);
+		Host.Post (() => GoogleIABManager.raiseQueryInventorySucceeded (purchases, infos));
 	}
 
 	public static void purchaseProduct (string sku)
 	{
 		if (!paid.Remove (sku)) {
-			GoogleIABManager.raisePurchaseFailed ("unpaid: the purchase of " + sku + " was not paid", 1);
+			Host.Post (() => GoogleIABManager.raisePurchaseFailed ("unpaid: the purchase of " + sku + " was not paid", 1));
 			return;
 		}
-		GoogleIABManager.raisePurchaseSucceeded (own (sku));
+		GooglePurchase purchase = own (sku);
+		Host.Post (() => GoogleIABManager.raisePurchaseSucceeded (purchase));
 	}
 
 	public static void consumeProduct (string sku)
 	{
 		GooglePurchase purchase = findOwned (sku);
 		if (purchase == null) {
-			GoogleIABManager.raiseConsumePurchaseFailed ("nothing owned to consume for " + sku);
+			Host.Post (() => GoogleIABManager.raiseConsumePurchaseFailed ("nothing owned to consume for " + sku));
 			return;
 		}
 		owned.Remove (purchase);
-		GoogleIABManager.raiseConsumePurchaseSucceeded (purchase);
+		Host.Post (() => GoogleIABManager.raiseConsumePurchaseSucceeded (purchase));
 	}
 
 	// Test hook: the next purchase of sku succeeds.

@@ -18,6 +18,12 @@ namespace UnityEngine
 		public static string openedURL;
 
 		static GameObject mouseTarget;
+		static readonly Queue<Action> pluginAnswers = new Queue<Action> ();
+
+		/// <summary>
+		/// A native plug-in's answer, delivered at the start of the next frame.
+		/// </summary>
+		internal static void Post (Action answer) { pluginAnswers.Enqueue (answer); }
 
 		/// <summary>
 		/// An empty scene, saved data, input and time, on a screen of that size.
@@ -47,6 +53,7 @@ namespace UnityEngine
 			exceptions.Clear ();
 			openedURL = null;
 			mouseTarget = null;
+			pluginAnswers.Clear ();
 			GoogleIAB.reset ();
 			MobileNativeDialog.reset ();
 			AdNetwork.reset ();
@@ -89,9 +96,14 @@ namespace UnityEngine
 			return asset;
 		}
 
+		/// <summary>
+		/// Moves the pointer; a held button drags.
+		/// </summary>
+		public static void Pointer (float x, float y) { Input.mousePosition = new Vector3 (x, y, 0); }
+
 		public static void Press (float x, float y)
 		{
-			Input.mousePosition = new Vector3 (x, y, 0);
+			Pointer (x, y);
 			Input.held = Input.down = true;
 		}
 
@@ -140,7 +152,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: Start for new behaviours, the mouse messages, FixedUpdate (not while time
+		/// One frame: the plug-ins' answers, Start for new behaviours, the mouse messages, FixedUpdate (not while time
 		/// stands still), Update, due coroutines and invokes, OnGUI; then a level load that was
 		/// asked for clears the scene.
 		/// </summary>
@@ -149,6 +161,8 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
+			for (int n = pluginAnswers.Count; n > 0; n--)
+				Scene.Guard (pluginAnswers.Dequeue ());
 			List<MonoBehaviour> all = Scene.Behaviours ();
 			foreach (MonoBehaviour b in all)
 				if (!b.started && b.enabled && Live (b)) {
