@@ -15,13 +15,21 @@ public static class Program
 		Host.Texture ("menu_bg", 0, 0, 1280, 800);
 		foreach (string name in new string[] { "menu_hillclimb", "newStart", "SettingsBtn", "rateUs", "NoAds", "storebtn", "Google", "moregames" })
 			Host.Texture (name, -1, -1, 256, 80);
+		BuildInApps ();
+		new GameObject ("gameConfigs").AddComponent<gameConfigs> ();
+		new GameObject ("menu").AddComponent<menu> ();
+	}
+
+	/// <summary>
+	/// The in-app purchase objects: the billing key and the SKUs, and the manager of billing's answers.
+	/// </summary>
+	public static void BuildInApps ()
+	{
 		GameObject inApps = new GameObject ("InApps");
 		OBMENOInApps skus = inApps.AddComponent<OBMENOInApps> ();
 		skus.key = "host-public-key";
 		skus.allSkus = new string[] { "noads", "alltrucks", "alltrucksandlevels" };
 		inApps.AddComponent<OBMENOInAppManager> ();
-		new GameObject ("gameConfigs").AddComponent<gameConfigs> ();
-		new GameObject ("menu").AddComponent<menu> ();
 	}
 
 	public static void Main ()

@@ -9,13 +9,6 @@ public class MenuTest : HostTest
 			Host.Texture (n, x, -1, 100, 100);
 	}
 
-	public static void Billing ()
-	{
-		GameObject g = new GameObject ("InApps");
-		g.AddComponent<OBMENOInApps> ().allSkus = new[] { "noads", "alltrucks" };
-		g.AddComponent<OBMENOInAppManager> ();
-	}
-
 	public static bool AnsweredUnpaid (string sku)
 	{
 		return Host.log.Contains ("purchaseFailedEvent: unpaid: the purchase of " + sku + " was not paid, response: 1");

@@ -62,7 +62,7 @@ public class SelectionTest : HostTest
 	{
 		SelectCar.clickCount = 0;
 		Cam ();
-		MenuTest.Billing ();
+		Program.BuildInApps ();
 		MenuTest.Build ("basecircle mgames title");
 		MenuTest.Build ("home UnlockAllTrucks", 0.5f);
 		foreach (string n in new[] { "nxt", "prev" }) {
@@ -169,7 +169,7 @@ public class SelectionTest : HostTest
 	[Fact]
 	public void UnlockAllDialogYesBuysAllTrucksNoDoesNothing ()
 	{
-		MenuTest.Billing ();
+		Program.BuildInApps ();
 		BuildTrucks (0, 3);
 		MobileNativeDialog.opened [0].answer (MNDialogResult.NO);
 		Host.Frame ();

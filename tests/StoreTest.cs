@@ -13,11 +13,7 @@ public class StoreTest : HostTest
 			Host.Texture ("lock1", 0.445f, 0.25f, 100, 100), Host.Texture ("lock2", 0.145f, 0.25f, 100, 100),
 			Host.Texture ("lock3", 0.735f, 0.25f, 100, 100)
 		};
-		GameObject inApps = new GameObject ("InApps");
-		OBMENOInApps skus = inApps.AddComponent<OBMENOInApps> ();
-		skus.key = "key";
-		skus.allSkus = new string[] { "noads", "alltrucks", "alltrucksandlevels" };
-		inApps.AddComponent<OBMENOInAppManager> ();
+		Program.BuildInApps ();
 		new GameObject ("Store").AddComponent<Store> ();
 		Host.Run (2);
 		return t;
