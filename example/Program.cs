@@ -8,9 +8,7 @@ public static class Program
 {
 	public static void BuildMenu ()
 	{
-		GameObject camera = new GameObject ("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera> ();
+		BuildCamera ();
 		new GameObject ("ButtonclickSound").AddComponent<AudioSource> ();
 		Host.Texture ("menu_bg", 0, 0, 1280, 800);
 		foreach (string name in new string[] { "menu_hillclimb", "newStart", "SettingsBtn", "rateUs", "NoAds", "storebtn", "Google", "moregames" })
@@ -18,6 +16,16 @@ public static class Program
 		BuildInApps ();
 		new GameObject ("gameConfigs").AddComponent<gameConfigs> ();
 		new GameObject ("menu").AddComponent<menu> ();
+	}
+
+	/// <summary>
+	/// The main camera, tagged as Camera.main finds it.
+	/// </summary>
+	public static Camera BuildCamera ()
+	{
+		GameObject camera = new GameObject ("Main Camera");
+		camera.tag = "MainCamera";
+		return camera.AddComponent<Camera> ();
 	}
 
 	/// <summary>

@@ -5,9 +5,7 @@ public class CargoTest : HostTest
 {
 	static GameObject Box (string name, float x)
 	{
-		GameObject cam = new GameObject ("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera> ().transform.position = new Vector3 (0, 0, -10);
+		Program.BuildCamera ().transform.position = new Vector3 (0, 0, -10);
 		GameObject go = new GameObject (name);
 		go.transform.position = new Vector3 (x, 100, 0);
 		go.AddComponent<BoxCollider> ().size = new Vector3 (20, 20, 20);

@@ -13,14 +13,6 @@ public class DrivingTest : HostTest
 		return g;
 	}
 
-	static GameObject Cam ()
-	{
-		GameObject c = Make ("Main Camera", Vector3.zero);
-		c.tag = "MainCamera";
-		c.AddComponent<Camera> ();
-		return c;
-	}
-
 	static void Hold (GUITexture t)
 	{
 		Vector2 p = t.GetScreenRect ().center;
@@ -44,7 +36,7 @@ public class DrivingTest : HostTest
 		m.GDrivee = drive = Host.Texture ("drive", 0.9f, 0.1f, 0, 0);
 		m.Gbrake = Host.Texture ("brake", 0.8f, 0.1f, 0, 0);
 		drive.transform.parent = m.Gbrake.transform.parent = buttons.transform;
-		Cam ().AddComponent<newsmoothfollow> ();
+		Program.BuildCamera ().gameObject.AddComponent<newsmoothfollow> ();
 		GameObject t = new GameObject (truck);
 		t.AddComponent<Rigidbody> ();
 		WheelCollider[] w = new WheelCollider[4];
@@ -203,7 +195,7 @@ public class DrivingTest : HostTest
 		m.Gbrake = b [1];
 		m.Ggear = b [2];
 		Make ("steer", new Vector3 (640, 400, 0)).AddComponent<steering> ();
-		Cam ();
+		Program.BuildCamera ();
 		string[] n = { "Drive", "brake", "Gear" };
 		for (int i = 0; i < 3; i++)
 			Make (n [i], new Vector3 (1000 + 100 * i, 100, 10)).AddComponent<BoxCollider> ();

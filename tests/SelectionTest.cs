@@ -9,9 +9,7 @@ public class SelectionTest : HostTest
 
 	static void Cam ()
 	{
-		GameObject c = new GameObject ("Main Camera");
-		c.tag = "MainCamera";
-		c.AddComponent<Camera> ();
+		Program.BuildCamera ();
 		new GameObject ("ButtonclickSound").AddComponent<AudioSource> ();
 	}
 
