@@ -11,8 +11,11 @@ public static class Program
 		BuildCamera ();
 		new GameObject ("ButtonclickSound").AddComponent<AudioSource> ();
 		Host.Texture ("menu_bg", 0, 0, 1280, 800);
-		foreach (string name in new string[] { "menu_hillclimb", "newStart", "SettingsBtn", "rateUs", "NoAds", "storebtn", "Google", "moregames" })
+		foreach (string name in new string[] { "menu_hillclimb", "newStart", "SettingsBtn", "storebtn", "Google", "moregames" })
 			Host.Texture (name, -1, -1, 256, 80);
+		// menu.cs slides Rate Us and No Ads in y only, so they are built across the screen.
+		Host.Texture ("rateUs", 0.3f, -1, 256, 80);
+		Host.Texture ("NoAds", 0.5f, -1, 256, 80);
 		BuildInApps ();
 		new GameObject ("gameConfigs").AddComponent<gameConfigs> ();
 		new GameObject ("menu").AddComponent<menu> ();

@@ -128,6 +128,7 @@ public class JControlledCar : MonoBehaviour
         // Lowering the centre of mass by 1.5 units makes the car harder to roll over in turns.
         rigidbody.centerOfMass = rigidbody.centerOfMass + new Vector3(0, -1.5f, 0);
         timeseconds = 0f;
+        ispaused = false;
         StartCoroutine(newsmoothfollow.waitToRemoveALLHelp());
     }
     void FixedUpdate()
@@ -180,12 +181,16 @@ public class JControlledCar : MonoBehaviour
         }
      else if (isbrake)
         {
-            // Braking only decays the stored accel by a tenth each step; it sets no brake torque
-            // on the wheels.
+            // Braking decays the stored accel by a tenth each step and drives the wheels with it,
+            // so the drive torque falls while the brake is held.
             if (accel >= 0)
             {
                 float temp = accel;
                 accel=accel - (temp / 10);
+                frontleft.motorTorque =accel;
+                frontright.motorTorque = accel;
+                rearleft.motorTorque = ((engtorque / gearratio[currentgear]) * (accel) / 2);
+                rearright.motorTorque = ((engtorque / gearratio[currentgear]) * (accel) / 2);
             }
         }
         if (!isbrake && !isaccelarate)
@@ -194,8 +199,8 @@ public class JControlledCar : MonoBehaviour
             rigidbody.velocity = Vector3.zero;
         }
 
-        frontleft.steerAngle = 30f * Input.GetAxis("Horizontal");
-        frontright.steerAngle = 30f * Input.GetAxis("Horizontal");
+        frontleft.steerAngle = Mathf.Clamp(steeringangle + 30f * Input.GetAxis("Horizontal"), -steerstrength, steerstrength);
+        frontright.steerAngle = frontleft.steerAngle;
         driver = GameObject.Find("Driverpositionnew");
         drivepos = driver.transform.position;
         driverrotation = transform.rotation;
@@ -222,6 +227,16 @@ public class JControlledCar : MonoBehaviour
             MovementControl(Input.mousePosition);
         }
     }
+    // Update still runs at time scale 0, so the pause button both pauses and resumes, once per press.
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(0) && pausesymbol.GetScreenRect().Contains(Input.mousePosition))
+        {
+            ispaused = !ispaused;
+            pausebg.gameObject.SetActive(ispaused);
+            Time.timeScale = ispaused ? 0 : 1;
+        }
+    }
     public static void LevelFail()
     {
         Application.LoadLevel("levelfail");
@@ -246,16 +261,6 @@ public class JControlledCar : MonoBehaviour
     }
     void MovementControl(Vector2 position)
     {
-        // Time.timeScale 0 stops FixedUpdate, so this touch check and the slip update stop running
-        // while paused.
-        if(pausesymbol.GetScreenRect().Contains(position))
-        {
-            
-            pausebg.gameObject.SetActive(true);
-            Time.timeScale = 0;
-            ispaused = true;
-        }
-
         // Wheel circumference times rpm as a speed figure; only its sign matters here, as
         // ReverseSlip tests for below zero.
         currentspeed = 6 * frontleft.radius * frontleft.rpm * 60 / 1000;

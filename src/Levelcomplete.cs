@@ -363,8 +363,13 @@ public int a , b;
 			GameObject.Find("ButtonclickSound").audio.Play();
 			nextlevel++;
 			print(""+JControlledCar.currentlevel +"::===LEVELCOMPLETE"+nextlevel);
-			// The level tables are zero-based, so level n reads index n-1; past the last level
-			// this index is out of range.
+			// After the last level there is no next one: the level selection page opens instead.
+			if(nextlevel > selectlevel.maxgoods.Length)
+			{
+				Application.LoadLevel("levelselectionpage");
+				return;
+			}
+			// The level tables are zero-based, so level n reads index n-1.
 			selectlevel.goodscount = selectlevel.maxgoods[nextlevel-1];
 			
 			selectlevel.kkmaxtime=selectlevel.kkmaxtimearr[nextlevel-1];

@@ -217,7 +217,7 @@ public class SelectCar : MonoBehaviour
 		}
 		if (mGames.GetScreenRect().Contains(position)){
 			GameObject.Find("ButtonclickSound").audio.Play ();
-			
+			GameConfigs2015.moreGames();
 		}
 	}
 	

@@ -311,6 +311,7 @@ public class gameWin : MonoBehaviour {
 		{
 			print("Game Win MG");
 			GameObject.Find("ButtonclickSound").audio.Play();
+			GameConfigs2015.moreGames();
 		}
 		
 		// rateUsclicked lets the store page open only once per visit to this screen.

@@ -45,7 +45,7 @@ public class multi : MonoBehaviour {
 		foreach (Touch touch in Input.touches) {
 						if (touch.phase == TouchPhase.Began) {
 								if (guiTexture.GetScreenRect ().Contains (touch.position)) {
-										Vector2 guiMouse = Input.GetTouch (0).position;
+										Vector2 guiMouse = touch.position;
 										// Touch y counts up from the bottom but GUI y counts down
 										// from the top, so it is flipped before comparing with the
 										// pivot.

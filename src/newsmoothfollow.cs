@@ -139,6 +139,8 @@ public	int p,q,r,s,t,u,v,w,x;
 		camviewvalue=JControlledCar.camview;
 		driverposition=JControlledCar.drivepos;
 		driverot=JControlledCar.driverrotation;
+		// The cab overlay shows in view 2 only.
+		drivertex.gameObject.SetActive(camviewvalue==2);
 		
 		
 		

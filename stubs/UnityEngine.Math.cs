@@ -14,7 +14,8 @@ namespace UnityEngine
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Round (float f) { return (float)Math.Round (f, MidpointRounding.ToEven); }
 		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
-		public static float Clamp01 (float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
+		public static float Clamp (float f, float min, float max) { return f < min ? min : f > max ? max : f; }
+		public static float Clamp01 (float f) { return Clamp (f, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 		public static float Repeat (float t, float length) { return t - (float)Math.Floor (t / length) * length; }
 

@@ -36,8 +36,10 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go) {
 				go.transform.Detach ();
-				go.MarkDestroyed ();
+				go.MarkDestroyed (true);
 			} else if (obj is Component) {
+				if (obj is MonoBehaviour && obj)
+					Scene.Call ((MonoBehaviour)obj, "OnDestroy", null, false);
 				((Component)obj).gameObject.components.Remove ((Component)obj);
 				obj.destroyed = true;
 			} else if (obj) {
@@ -235,13 +237,18 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal void MarkDestroyed ()
+		/// <summary>
+		/// Sends OnDestroy first when told to: on Destroy and a level load, not on the host's reset.
+		/// </summary>
+		internal void MarkDestroyed (bool sendOnDestroy)
 		{
+			if (sendOnDestroy)
+				Send ("OnDestroy", null, false);
 			destroyed = true;
 			foreach (Component c in components)
 				c.destroyed = true;
 			foreach (Transform child in transform.children)
-				child.gameObject.MarkDestroyed ();
+				child.gameObject.MarkDestroyed (sendOnDestroy);
 		}
 
 		internal GameObject CloneTree (Dictionary<Object, Object> map)
@@ -554,12 +561,16 @@ namespace UnityEngine
 
 		internal static void Guard (Action action) { Guard (() => { action (); return true; }); }
 
+		/// <summary>
+		/// A level load (keepPersistent) keeps the persistent objects and sends OnDestroy to the rest;
+		/// the host's reset does neither.
+		/// </summary>
 		internal static void Clear (bool keepPersistent)
 		{
 			foreach (GameObject go in roots.ToArray ())
 				if (!(keepPersistent && go.persistent)) {
 					roots.Remove (go);
-					go.MarkDestroyed ();
+					go.MarkDestroyed (keepPersistent);
 				}
 		}
 	}

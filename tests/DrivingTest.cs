@@ -88,6 +88,34 @@ public class DrivingTest : HostTest
 		Assert.Equal (stops, car.rigidbody.velocity == Vector3.zero);
 	}
 
+	[Fact]
+	public void BrakeLowersDriveTorqueEachStep ()
+	{
+		JControlledCar car = Level ("LEVEL3");
+		Host.Key (KeyCode.UpArrow, true);
+		Host.Run (0.04f);
+		Host.Key (KeyCode.UpArrow, false);
+		Host.Key (KeyCode.DownArrow, true);
+		Host.Run (0.04f);
+		Assert.Equal (0.225f, car.frontleft.motorTorque, 4);
+		Host.Frame ();
+		Assert.Equal (0.2025f, car.frontleft.motorTorque, 4);
+		Assert.Equal (8.4375f, car.rearleft.motorTorque, 4);
+	}
+
+	[Theory]
+	[InlineData (90, 0, 30)]
+	[InlineData (-20, 0, -20)]
+	[InlineData (0, -0.5f, -15)]
+	public void WheelAndArrowsSteerFrontWheelsWithinThirty (float wheel, float axis, float angle)
+	{
+		JControlledCar car = Level ("LEVEL3");
+		steering.angle = wheel;
+		Host.Axis ("Horizontal", axis);
+		Host.Frame ();
+		Assert.Equal (new[] { angle, angle }, new[] { car.frontleft.steerAngle, car.frontright.steerAngle });
+	}
+
 	[Theory]
 	[InlineData (0, 500, 0)]
 	[InlineData (0, 1000, 1)]
@@ -113,16 +141,24 @@ public class DrivingTest : HostTest
 	}
 
 	[Fact]
-	public void CameraButtonCyclesViewsAndPauseStopsTime ()
+	public void CameraButtonCyclesViewsWithCabOverlayAndPauseResumes ()
 	{
+		JControlledCar.ispaused = true;
 		Level ("LEVEL3");
 		foreach (int view in new[] { 2, 3, 1 }) {
 			Host.Tap (160, 700);
 			Assert.Equal (view, JControlledCar.camview);
+			Assert.Equal (view == 2, Find ("driver") != null);
 		}
-		Host.Tap (Find ("pause").guiTexture);
+		Assert.False (JControlledCar.ispaused);
+		GUITexture pause = Find ("pause").guiTexture;
+		Host.Tap (pause);
 		Assert.NotNull (Find ("pausescreen"));
 		Assert.Equal (0, Time.timeScale);
+		Host.Tap (pause);
+		Assert.Null (Find ("pausescreen"));
+		Assert.Equal (1, Time.timeScale);
+		Assert.False (JControlledCar.ispaused);
 	}
 
 	[Fact]
@@ -221,9 +257,10 @@ public class DrivingTest : HostTest
 		Host.Release ();
 		Host.Frame ();
 		Assert.Equal (0.1f, steering.angle);
-		Host.Touches (T (100, 800, TouchPhase.Began));
+		Vector3 d = Find ("Drive").transform.position;
+		Host.Touches (T (d.x, d.y, TouchPhase.Stationary), T (100, 800, TouchPhase.Began));
 		Host.Frame ();
-		Host.Touches (T (0, 700, TouchPhase.Moved));
+		Host.Touches (T (d.x, d.y, TouchPhase.Stationary), T (0, 700, TouchPhase.Moved));
 		Host.Frame ();
 		Assert.Equal (90, multi.angle, 3);
 	}

@@ -5,6 +5,8 @@ using Xunit;
 
 public class Solo : SA_Singleton<Solo> { }
 
+public class Gone : SA_Singleton<Gone> { }
+
 public class EffectsTest : HostTest
 {
 	[Theory]
@@ -85,5 +87,16 @@ public class EffectsTest : HostTest
 		Solo s = Solo.Instance;
 		Assert.Equal (existing ? "kept" : "Solo", s.name);
 		Assert.Same (s, UnityEngine.Object.FindObjectOfType<Solo> ());
+	}
+
+	[Fact]
+	public void LevelLoadEndsSingletonWithoutAGhost ()
+	{
+		Assert.NotNull (Gone.Instance);
+		Application.LoadLevel ("menu");
+		Host.Frame ();
+		Assert.True (Gone.IsDestroyed);
+		Assert.Null (Gone.Instance);
+		Assert.Null (UnityEngine.Object.FindObjectOfType<Gone> ());
 	}
 }

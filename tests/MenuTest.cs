@@ -20,10 +20,10 @@ public class MenuTest : HostTest
 	public void MenuButtonsAndPageAdRun ()
 	{
 		Program.BuildMenu ();
-		T ("rateUs").transform.position = new Vector3 (0.3f, -1, 0);
-		T ("NoAds").transform.position = new Vector3 (0.5f, -1, 0);
 		Host.Run (3);
 		Assert.Equal (new[] { "menu" }, AdNetwork.shown);
+		foreach (string onScreen in new[] { "rateUs", "NoAds" })
+			Assert.True (new Rect (0, 0, Screen.width, Screen.height).Contains (T (onScreen).GetScreenRect ().center));
 		Host.Tap (T ("rateUs"));
 		Assert.Equal ("https://play.google.com/store/apps/details?id=com.example.hillclimbdriving3d&hl=en", Host.openedURL);
 		Host.Tap (T ("NoAds"));

@@ -44,6 +44,16 @@ public class ResultsTest : HostTest
 		Assert.Equal (130, selectlevel.kkmaxtime);
 	}
 
+	[Fact]
+	public void NextOnLastLevelOpensLevelSelection ()
+	{
+		PlayerPrefs.SetInt ("RateMeShow", 1);
+		Build (typeof (Levelcomplete), 15, 20);
+		Host.Run (3);
+		Tap ("nextlevel");
+		Assert.Equal ("levelselectionpage", Application.loadedLevelName);
+	}
+
 	[Theory]
 	[InlineData ("OkBtn", store, false)]
 	[InlineData ("CloseBtn", null, true)]
@@ -129,6 +139,7 @@ public class ResultsTest : HostTest
 	[InlineData (typeof (Levelcomplete), "share", "", store)]
 	[InlineData (typeof (Levelcomplete), "mgames", "", more)]
 	[InlineData (typeof (gameWin), "home", "menu", null)]
+	[InlineData (typeof (gameWin), "mgames", "", more)]
 	[InlineData (typeof (levelfail), "home", "menu", null)]
 	[InlineData (typeof (levelfail), "mgames", "", more)]
 	public void ButtonOpensItsPage (Type screen, string button, string level, string url)

@@ -61,7 +61,8 @@ public class SelectionTest : HostTest
 		SelectCar.clickCount = 0;
 		Cam ();
 		Program.BuildInApps ();
-		MenuTest.Build ("basecircle mgames title");
+		MenuTest.Build ("basecircle title");
+		Host.Texture ("mgames", 0.3f, 0.05f, 100, 100);
 		MenuTest.Build ("home UnlockAllTrucks", 0.5f);
 		foreach (string n in new[] { "nxt", "prev" }) {
 			GameObject a = new GameObject (n);
@@ -91,6 +92,8 @@ public class SelectionTest : HostTest
 		Host.Tap (T ("UnlockAllTrucks"));
 		Host.Frame ();
 		Assert.True (MenuTest.AnsweredUnpaid ("alltrucks"));
+		Host.Tap (T ("mgames"));
+		Assert.Equal ("http://games.example/mg/indexunity.php", Host.openedURL);
 		Host.Tap (T ("home"));
 		Assert.Equal ("menu", Application.loadedLevelName);
 	}
