@@ -158,7 +158,6 @@ public	int p,q,r,s,t,u,v,w,x;
 			// Cam only leaves its LookAt rotation behind, because the next lines move the camera
 			// to driverposition.
 			Cam();
-			drivertex.gameObject.SetActive(true);
 			camview1=driverposition;
 			transform.position=driverposition;
 			camera.fieldOfView=60;
