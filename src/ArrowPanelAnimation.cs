@@ -26,7 +26,7 @@ public class ArrowPanelAnimation : MonoBehaviour
             {
                 offset = offset * -1;
             }
-            renderer.materials[indexValue].mainTextureOffset = new Vector2(renderer.material.mainTextureOffset.x,
+            renderer.materials[indexValue].mainTextureOffset = new Vector2(renderer.materials[indexValue].mainTextureOffset.x,
                    offset);
             if (offset >= 10 || offset <= -10)
                 offset = 0;
@@ -39,7 +39,7 @@ public class ArrowPanelAnimation : MonoBehaviour
                 offset = offset * -1;//toleft converts the value to negative if its in forward direction.
             }
             renderer.materials[indexValue].mainTextureOffset = new Vector2(offset,
-                   renderer.material.mainTextureOffset.y);
+                   renderer.materials[indexValue].mainTextureOffset.y);
             if (offset >= 10 || offset <= -10)
                 offset = 0;
         }

@@ -80,6 +80,9 @@ public class Drag2 : MonoBehaviour {
 		blastEffect.gameObject.SetActive (false);
 		onbase = false;
 		myRigidbody = rigidbody;
+		// OnMouseUp restores these, also after a press that OnMouseDown ignored.
+		gravitySetting = myRigidbody.useGravity;
+		freezeRotationSetting = myRigidbody.freezeRotation;
 		myTransform = this.transform;
 		if(!cam){
 			cam = Camera.main;

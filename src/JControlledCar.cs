@@ -129,6 +129,10 @@ public class JControlledCar : MonoBehaviour
         rigidbody.centerOfMass = rigidbody.centerOfMass + new Vector3(0, -1.5f, 0);
         timeseconds = 0f;
         ispaused = false;
+        // Reads the front left wheel's stiffness once; ReverseSlip restores to this value when not
+        // reversing.
+        myForwardFriction = frontleft.forwardFriction.stiffness;
+        mySidewayFriction = frontleft.sidewaysFriction.stiffness;
         StartCoroutine(newsmoothfollow.waitToRemoveALLHelp());
     }
     void FixedUpdate()
@@ -137,10 +141,6 @@ public class JControlledCar : MonoBehaviour
         slipForwardFriction = 0.05f;
         slipSidewayFriction = 0.022f;
 
-        // Reads the front left wheel's stiffness every step; ReverseSlip restores to this value
-        // when not reversing.
-        myForwardFriction = frontleft.forwardFriction.stiffness;
-        mySidewayFriction = frontleft.sidewaysFriction.stiffness;
         isaccelarate = multitouch.accelG;
             isbrake =  multitouch.deAccelG;
              steeringangle =  steering.angle;
@@ -170,10 +170,8 @@ public class JControlledCar : MonoBehaviour
                 rearright.motorTorque = ((engtorque / gearratio[currentgear]) * (accel) / 2);
             }else{
                 accel=0.25f;
-                // The front wheels get the raw accel value as torque, not scaled by engine torque
-                // and gear.
-                frontleft.motorTorque =accel;
-                frontright.motorTorque = accel;
+                frontleft.motorTorque = ((engtorque / gearratio[currentgear]) * (accel));
+                frontright.motorTorque = ((engtorque / gearratio[currentgear]) * (accel));
                 rearleft.motorTorque = ((engtorque / gearratio[currentgear]) * (accel) / 2);
                 rearright.motorTorque = ((engtorque / gearratio[currentgear]) * (accel) / 2);
             }
@@ -187,8 +185,8 @@ public class JControlledCar : MonoBehaviour
             {
                 float temp = accel;
                 accel=accel - (temp / 10);
-                frontleft.motorTorque =accel;
-                frontright.motorTorque = accel;
+                frontleft.motorTorque = ((engtorque / gearratio[currentgear]) * (accel));
+                frontright.motorTorque = ((engtorque / gearratio[currentgear]) * (accel));
                 rearleft.motorTorque = ((engtorque / gearratio[currentgear]) * (accel) / 2);
                 rearright.motorTorque = ((engtorque / gearratio[currentgear]) * (accel) / 2);
             }
@@ -391,6 +389,18 @@ public class JControlledCar : MonoBehaviour
         myFrontRightForwardFriction = tempCurrentForwardFriction;
         myFrontRightSidewaysFriction = tempCurrentSidewayFriction;
         myFrontLeftSidewaysFriction = tempCurrentSidewayFriction;
+        WheelFrictionCurve friction = frontleft.forwardFriction;
+        friction.stiffness = myFrontLeftForwardFriction;
+        frontleft.forwardFriction = friction;
+        friction = frontright.forwardFriction;
+        friction.stiffness = myFrontRightForwardFriction;
+        frontright.forwardFriction = friction;
+        friction = frontleft.sidewaysFriction;
+        friction.stiffness = myFrontLeftSidewaysFriction;
+        frontleft.sidewaysFriction = friction;
+        friction = frontright.sidewaysFriction;
+        friction.stiffness = myFrontRightSidewaysFriction;
+        frontright.sidewaysFriction = friction;
 
     }
   

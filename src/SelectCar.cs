@@ -176,7 +176,7 @@ public class SelectCar : MonoBehaviour
                     }
 					
 				}
-                if (hit.transform.name == "prev")
+                if (hit.transform.name == "prev" && clickCount > 0)
                 {
 					GameObject.Find ("ButtonclickSound").audio.Play ();
 					clickCount--;

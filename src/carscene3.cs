@@ -28,6 +28,7 @@ public bool levelcomplete = false;
 public string label;
 
 public float gametime;
+int timecount;
 	public GUIText gtext;
 public bool reset = false;
 public bool isreset = false;
@@ -60,15 +61,15 @@ void Update ()
 				frontleft.steerAngle =rollAngle;
 				frontright.steerAngle= rollAngle;
 			}
-			else if(rollAngle>90 && rollAngle<-90)
+			else if(rollAngle>=90 || rollAngle<=-90)
 			{
 				print("now make angale zero");
 				frontleft.steerAngle =0;
 				frontright.steerAngle= 0;
 			}
 				
-		frontleft.steerAngle = steerstrength * Input.GetAxis ("Horizontal");
-		frontright.steerAngle = steerstrength * Input.GetAxis ("Horizontal");
+		frontleft.steerAngle += steerstrength * Input.GetAxis ("Horizontal");
+		frontright.steerAngle += steerstrength * Input.GetAxis ("Horizontal");
 		frontleft.motorTorque = (engtorque / gearratio [currentgear]) * Input.GetAxis ("Vertical"); 
 		frontright.motorTorque = (engtorque / gearratio [currentgear]) * Input.GetAxis ("Vertical");  
 		
@@ -99,11 +100,10 @@ void Update ()
 		if (levelcomplete == false &&  levelfail == false)
 		{
 			gametime += Time.deltaTime;
-		    int timecount = 0;	
-		    if (gametime > 59)
+		    if (gametime >= 60)
 		    {
 				timecount = timecount + 1;
-				gametime = 0;
+				gametime -= 60;
 			}
 		}
 		if (transform.position.y < -6)
@@ -173,7 +173,7 @@ void Update ()
 		{
 			Time.timeScale =0;	
 		finishgui = true;
-		gtext.transform.guiText.text = "Level completed : " + (int)gametime;
+		gtext.transform.guiText.text = "Level completed : " + (timecount * 60 + (int)gametime);
 			Time.timeScale =1;	
 		}
 		
@@ -248,6 +248,7 @@ void OnGUI ()
 				transform.rotation = Quaternion.Euler (0,0,0);
 				transform.position = new Vector3(-11f,0.52f,0);
 				gametime = 0;
+				timecount = 0;
 
 			}
 			

@@ -71,13 +71,13 @@ public class multi : MonoBehaviour {
 				
 				rotating = false;
 			} 
+				}
 			
 			Matrix4x4 oldGUIMatrix = GUI.matrix;
 			GUIUtility.RotateAroundPivot (angle, pivot);
 			GUI.DrawTexture (rect, texture);
 			// Restores the matrix so later GUI drawing is not rotated.
 			GUI.matrix = oldGUIMatrix;
-				}
 			}
 			
 	void Update() {

@@ -11,6 +11,7 @@ public class multitouch1 : MonoBehaviour {
 	public bool Drive;
 	private int BTouchCount;
 	private bool Released;
+	private int gearFrame;
 	public GUITexture texture;
 	public static float angle;
 	private Rect rect;
@@ -37,9 +38,8 @@ public class multitouch1 : MonoBehaviour {
 			deAccelG = true;
 			print("deaccelaration");
 		}
-		// Flips on every call while the position is inside, so it changes once per frame for each
-		// touch held on the button.
-		if (Ggear.GetScreenRect().Contains(position)) {
+		// Flips once per press: only when the button was not held on this or the frame before.
+		if (Ggear.GetScreenRect().Contains(position) && gearFrame < Time.frameCount - 1) {
 			if(!gearG)
 			{
 				gearG=true;
@@ -52,6 +52,7 @@ public class multitouch1 : MonoBehaviour {
 			}
 			
 		}
+		if (Ggear.GetScreenRect().Contains(position)) gearFrame = Time.frameCount;
 		if (rect.Contains (position)) {
 			steertouch=true;
 			print ("steer touch" + steertouch);

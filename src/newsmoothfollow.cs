@@ -118,7 +118,7 @@ public	int p,q,r,s,t,u,v,w,x;
 		if(JControlledCar.currentlevel == 1)
 		{
 				iTween.FadeTo(JControlledCar.BrakeHelp.gameObject,iTween.Hash("alpha",0,"time",1,"delay",0.2,"easetype","easeincubic"));
-				Destroy(JControlledCar.BrakeHelp.gameObject);
+				Destroy(JControlledCar.BrakeHelp.gameObject, 1.2f);
 		}
 	}
 	

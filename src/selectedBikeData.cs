@@ -189,45 +189,45 @@ public class selectedBikeData : MonoBehaviour
 
 		// Lock icons scale with screen width: at 1280 px wide each is 256 by 71 px, with integer
 		// division dropping the remainder.
-		truckTwolock.guiTexture.pixelInset = new Rect (0, 0, Screen.width/5, Screen.width/18);
-		truckThreelock.guiTexture.pixelInset = new Rect (0, 0, Screen.width/5, Screen.width/18);
-		truckFourlock.guiTexture.pixelInset = new Rect (0, 0, Screen.width/5, Screen.width/18);
-		truckFivelock.guiTexture.pixelInset = new Rect (0, 0, Screen.width/5, Screen.width/18);
-        truck6lock.guiTexture.pixelInset = new Rect(0, 0, Screen.width / 5, Screen.width / 18);
-        truck7lock.guiTexture.pixelInset = new Rect(0, 0, Screen.width / 5, Screen.width / 18);
-        if (PlayerPrefs.GetString(gameEnum.Truck2UnLocked) == "true" && truckTwolock.gameObject.activeInHierarchy)
+		if (truckTwolock) truckTwolock.guiTexture.pixelInset = new Rect (0, 0, Screen.width/5, Screen.width/18);
+		if (truckThreelock) truckThreelock.guiTexture.pixelInset = new Rect (0, 0, Screen.width/5, Screen.width/18);
+		if (truckFourlock) truckFourlock.guiTexture.pixelInset = new Rect (0, 0, Screen.width/5, Screen.width/18);
+		if (truckFivelock) truckFivelock.guiTexture.pixelInset = new Rect (0, 0, Screen.width/5, Screen.width/18);
+        if (truck6lock) truck6lock.guiTexture.pixelInset = new Rect(0, 0, Screen.width / 5, Screen.width / 18);
+        if (truck7lock) truck7lock.guiTexture.pixelInset = new Rect(0, 0, Screen.width / 5, Screen.width / 18);
+        if (PlayerPrefs.GetString(gameEnum.Truck2UnLocked) == "true" && truckTwolock)
         {
             truckTwolock.SetActive(false);
             L2.SetActive(false);
 
         }
 
-		if (PlayerPrefs.GetString(gameEnum.Truck3UnLocked) == "true" && truckThreelock.gameObject.activeInHierarchy)
+		if (PlayerPrefs.GetString(gameEnum.Truck3UnLocked) == "true" && truckThreelock)
         {
             truckThreelock.SetActive(false);
             L3.SetActive(false);
 
         }
 
-        if (PlayerPrefs.GetString(gameEnum.Truck4UnLocked) == "true" && truckFourlock.gameObject.activeInHierarchy)
+        if (PlayerPrefs.GetString(gameEnum.Truck4UnLocked) == "true" && truckFourlock)
         {
             truckFourlock.SetActive(false);
             L4.SetActive(false);
 
         }
-        if (PlayerPrefs.GetString(gameEnum.Truck5UnLocked) == "true" && truckFivelock.gameObject.activeInHierarchy)
+        if (PlayerPrefs.GetString(gameEnum.Truck5UnLocked) == "true" && truckFivelock)
         {
             truckFivelock.SetActive(false);
             L5.SetActive(false);
 
         }
-        if (PlayerPrefs.GetString(gameEnum.Truck6UnLocked) == "true" && truck6lock.gameObject.activeInHierarchy)
+        if (PlayerPrefs.GetString(gameEnum.Truck6UnLocked) == "true" && truck6lock)
         {
             truck6lock.SetActive(false);
             L6.SetActive(false);
 
         }
-        if (PlayerPrefs.GetString(gameEnum.Truck7UnLocked) == "true" && truck7lock.gameObject.activeInHierarchy)
+        if (PlayerPrefs.GetString(gameEnum.Truck7UnLocked) == "true" && truck7lock)
         {
             truck7lock.SetActive(false);
             L7.SetActive(false);

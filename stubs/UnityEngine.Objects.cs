@@ -47,6 +47,17 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// Destroys obj once t seconds of game time have passed, checked at each frame's start.
+		/// </summary>
+		public static void Destroy (Object obj, float t)
+		{
+			float due = Time.time + t;
+			Action later = null;
+			later = () => { if (Time.time >= due) Destroy (obj); else Host.Post (later); };
+			Host.Post (later);
+		}
+
 		public static void DontDestroyOnLoad (Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;

@@ -177,8 +177,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Immediate-mode GUI: nothing is drawn, but each label's and button's text is kept for the
-	/// host (Host.drawn), and a button is true on the frame of a click inside its rect, as drawn
+	/// Immediate-mode GUI: nothing is drawn, but each label's and button's text and each texture's
+	/// name are kept for the host (Host.drawn), and a button is true on the frame of a click inside its rect, as drawn
 	/// under GUI.matrix.
 	/// </summary>
 	public static class GUI
@@ -200,7 +200,7 @@ namespace UnityEngine
 			return position.Contains (matrix.inverse.MultiplyPoint (click));
 		}
 
-		public static void DrawTexture (Rect position, Texture image) { }
+		public static void DrawTexture (Rect position, Texture image) { Host.drawn.Add (image == null ? "" : image.name); }
 	}
 
 	public static class GUIUtility

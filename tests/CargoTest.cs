@@ -62,6 +62,9 @@ public class CargoTest : HostTest
 		Host.Pointer (120, 110);
 		Host.Frame ();
 		Assert.Equal (new Vector3 (100, 100, 0), d.transform.position);
+		Host.Release ();
+		Host.Frame ();
+		Assert.True (d.rigidbody.useGravity);
 	}
 
 	[Theory]

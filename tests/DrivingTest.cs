@@ -72,7 +72,7 @@ public class DrivingTest : HostTest
 	}
 
 	[Theory]
-	[InlineData (KeyCode.UpArrow, false, 0.25f, false)]
+	[InlineData (KeyCode.UpArrow, false, 20.83f, false)]
 	[InlineData (KeyCode.UpArrow, true, -8.33f, false)]
 	[InlineData (KeyCode.DownArrow, false, 0, false)]
 	[InlineData (KeyCode.None, false, 0, true)]
@@ -97,10 +97,23 @@ public class DrivingTest : HostTest
 		Host.Key (KeyCode.UpArrow, false);
 		Host.Key (KeyCode.DownArrow, true);
 		Host.Run (0.04f);
-		Assert.Equal (0.225f, car.frontleft.motorTorque, 4);
+		Assert.Equal (18.75f, car.frontleft.motorTorque, 4);
 		Host.Frame ();
-		Assert.Equal (0.2025f, car.frontleft.motorTorque, 4);
+		Assert.Equal (16.875f, car.frontleft.motorTorque, 4);
 		Assert.Equal (8.4375f, car.rearleft.motorTorque, 4);
+	}
+
+	[Fact]
+	public void TouchWhileRollingBackSlipsFrontWheelsUntilRollingOn ()
+	{
+		JControlledCar car = Level ("LEVEL3");
+		car.frontleft.rpm = car.frontright.rpm = -10;
+		Host.Press (640, 400);
+		Host.Frame ();
+		Assert.Equal (new[] { 0.05f, 0.022f }, new[] { car.frontright.forwardFriction.stiffness, car.frontleft.sidewaysFriction.stiffness });
+		car.frontleft.rpm = car.frontright.rpm = 10;
+		Host.Frame ();
+		Assert.Equal (new[] { 1f, 1f }, new[] { car.frontright.forwardFriction.stiffness, car.frontleft.sidewaysFriction.stiffness });
 	}
 
 	[Theory]
@@ -214,7 +227,7 @@ public class DrivingTest : HostTest
 		Level (level);
 		Host.Run (6.9f);
 		Assert.NotNull (Find ("BrakeHelp"));
-		Host.Run (0.2f);
+		Host.Run (1.4f);
 		Assert.Equal (stays, Find ("BrakeHelp") != null);
 	}
 
@@ -237,7 +250,7 @@ public class DrivingTest : HostTest
 			Make (n [i], new Vector3 (1000 + 100 * i, 100, 10)).AddComponent<BoxCollider> ();
 		GUITexture wheel = Host.Texture ("wheel", 0, 0, 0, 0);
 		wheel.pixelInset = new Rect (0, 400, 200, 500);
-		wheel.gameObject.AddComponent<multi> ();
+		wheel.gameObject.AddComponent<multi> ().texture = new Texture2D { name = "wheeltex" };
 		multi.angle = steering.angle = 0;
 		Host.Frame ();
 		return b;
@@ -257,18 +270,20 @@ public class DrivingTest : HostTest
 		Host.Release ();
 		Host.Frame ();
 		Assert.Equal (0.1f, steering.angle);
+		Assert.Single (Host.drawn, "wheeltex");
 		Vector3 d = Find ("Drive").transform.position;
 		Host.Touches (T (d.x, d.y, TouchPhase.Stationary), T (100, 800, TouchPhase.Began));
 		Host.Frame ();
 		Host.Touches (T (d.x, d.y, TouchPhase.Stationary), T (0, 700, TouchPhase.Moved));
 		Host.Frame ();
 		Assert.Equal (90, multi.angle, 3);
+		Assert.Single (Host.drawn, "wheeltex");
 	}
 
 	[Theory]
 	[InlineData (0, 1, true, false, false)]
 	[InlineData (1, 1, false, true, false)]
-	[InlineData (2, 2, false, false, false)]
+	[InlineData (2, 2, false, false, true)]
 	public void Multitouch1ButtonsSetFlagsWhileHeld (int button, int frames, bool acc, bool brake, bool gear)
 	{
 		Hold (Controls () [button]);
@@ -333,14 +348,18 @@ public class DrivingTest : HostTest
 		Host.Frame ();
 		Assert.Equal (-200, car.frontleft.motorTorque);
 		Assert.Equal (15, car.frontleft.steerAngle);
+		car.tiltx = 10;
+		Host.Frame ();
+		Assert.Equal (25, car.frontleft.steerAngle);
 		Enter (car, "checkpoint");
 		car.transform.position = new Vector3 (8, -7, 0);
 		Host.Frame ();
 		Host.Tap (700, 550);
 		Assert.Equal (new Vector3 (3, 1, 0), car.transform.position);
+		Host.Run (60);
 		Enter (car, "finish");
 		Host.Frame ();
-		Assert.StartsWith ("Level completed", car.gtext.text);
+		Assert.Equal ("Level completed : 60", car.gtext.text);
 		Host.Tap (700, 550);
 		Assert.Equal ("LEVEL2", Application.loadedLevelName);
 	}

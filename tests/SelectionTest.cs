@@ -105,6 +105,9 @@ public class SelectionTest : HostTest
 		Step (600, 400, -30);
 		Step (600, 400, -60);
 		Step (800, 400, -30);
+		Step (800, 400, 0);
+		Step (800, 400, 0);
+		Step (600, 400, -30);
 	}
 
 	void BuildTrucks (int unlocked, int pages = 0)
@@ -152,6 +155,7 @@ public class SelectionTest : HostTest
 		Loading.levelName = "";
 		BuildTrucks (unlocked);
 		Assert.Equal (open, !Find ("truck" + truck + "lock") && !Find ("L" + truck));
+		selectedBikeData.mee.checkBikesLockStatus ();
 		Host.Tap (100 * truck, 400);
 		Assert.Equal (open ? "LEVEL4" : "", Loading.levelName);
 		Assert.Equal (open ? "Loading" : "", Application.loadedLevelName);
