@@ -389,19 +389,17 @@ public class JControlledCar : MonoBehaviour
         myFrontRightForwardFriction = tempCurrentForwardFriction;
         myFrontRightSidewaysFriction = tempCurrentSidewayFriction;
         myFrontLeftSidewaysFriction = tempCurrentSidewayFriction;
-        WheelFrictionCurve friction = frontleft.forwardFriction;
-        friction.stiffness = myFrontLeftForwardFriction;
-        frontleft.forwardFriction = friction;
-        friction = frontright.forwardFriction;
-        friction.stiffness = myFrontRightForwardFriction;
-        frontright.forwardFriction = friction;
-        friction = frontleft.sidewaysFriction;
-        friction.stiffness = myFrontLeftSidewaysFriction;
-        frontleft.sidewaysFriction = friction;
-        friction = frontright.sidewaysFriction;
-        friction.stiffness = myFrontRightSidewaysFriction;
-        frontright.sidewaysFriction = friction;
+        frontleft.forwardFriction = Stiffness(frontleft.forwardFriction, myFrontLeftForwardFriction);
+        frontright.forwardFriction = Stiffness(frontright.forwardFriction, myFrontRightForwardFriction);
+        frontleft.sidewaysFriction = Stiffness(frontleft.sidewaysFriction, myFrontLeftSidewaysFriction);
+        frontright.sidewaysFriction = Stiffness(frontright.sidewaysFriction, myFrontRightSidewaysFriction);
 
+    }
+    // The friction curves are structs, so a changed copy is written back to the wheel.
+    static WheelFrictionCurve Stiffness(WheelFrictionCurve curve, float stiffness)
+    {
+        curve.stiffness = stiffness;
+        return curve;
     }
   
 }
