@@ -162,7 +162,7 @@ public class Drag2 : MonoBehaviour {
 						
 						// Screen y maps to world y and screen x to world minus z, at 0.05 units
 						// per pixel. Dragging 20 pixels right moves the cargo -1 on z.
-						base.rigidbody.position = base.rigidbody.position + new Vector3 (0, FPoffset.y * 0.05f, FPoffset.x * -0.05f);
+						rigidbody.position = rigidbody.position + new Vector3 (0, FPoffset.y * 0.05f, FPoffset.x * -0.05f);
 						offset1 = offset2;
 				
 						foreach (Touch mtouch in Input.touches) {

@@ -196,7 +196,7 @@ void OnTriggerEnter(Collider col)
     checkedpos = col.transform.position;
 	Debug.Log(ischecked);	
 	}
-	if ((bool)col.gameObject)
+	if (col.gameObject)
 	{
 		label = col.gameObject.name;
 	}

@@ -73,7 +73,7 @@ public	int p,q,r,s,t,u,v,w,x;
 		
 		// Both sides are divided from Screen.width, so the timer patch keeps its shape at any
 		// resolution.
-		timepatch.pixelInset=new Rect(0,0,((float)Screen.width)/guiControl.ydashval,((float)Screen.width)/guiControl.zval);
+		timepatch.pixelInset=new Rect(0,0,Screen.width/guiControl.ydashval,Screen.width/guiControl.zval);
 		timepatch.gameObject.SetActive(false);
 		
 		camviewvalue=1;

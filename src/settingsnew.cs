@@ -49,7 +49,7 @@ public class settingsnew : MonoBehaviour
 	
 		// buttoncalculations above must run first. Both sides come from Screen.width, so the
 		// button keeps its shape.
-		facebook.pixelInset=new Rect(0,0, ((float)Screen.width)/guiControl.ydashval,((float)Screen.width)/guiControl.zval);
+		facebook.pixelInset=new Rect(0,0, Screen.width/guiControl.ydashval,Screen.width/guiControl.zval);
 		selnedex =GameObject.Find("selnedex").guiTexture;
 		selnedex.pixelInset =menu.scaledRect (0, 0, selnedex.gameObject.guiTexture.pixelInset.width, selnedex.gameObject.guiTexture.pixelInset.height);
 		promocode =GameObject.Find("promocode").guiTexture;
