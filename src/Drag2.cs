@@ -155,8 +155,6 @@ public class Drag2 : MonoBehaviour {
 						// Velocities are zeroed each frame so physics does not fight the drag.
 						myRigidbody.velocity = Vector3.zero;
 						myRigidbody.angularVelocity = Vector3.zero;
-						Vector3 point = myTransform.position;
-						Vector3 mouse = Input.mousePosition;
 						Vector3 offset2 = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, transform.position.z);
 						Vector3 FPoffset = offset2 - offset1;
 						

@@ -183,8 +183,7 @@ public class JControlledCar : MonoBehaviour
             // so the drive torque falls while the brake is held.
             if (accel >= 0)
             {
-                float temp = accel;
-                accel=accel - (temp / 10);
+                accel=accel - (accel / 10);
                 frontleft.motorTorque = ((engtorque / gearratio[currentgear]) * (accel));
                 frontright.motorTorque = ((engtorque / gearratio[currentgear]) * (accel));
                 rearleft.motorTorque = ((engtorque / gearratio[currentgear]) * (accel) / 2);
@@ -378,21 +377,10 @@ public class JControlledCar : MonoBehaviour
     }
     void SetFrontSlip(float currentForwardFriction, float currentSidewayFriction)
     {
-        float tempCurrentSidewayFriction = currentSidewayFriction;
-        float tempCurrentForwardFriction = currentForwardFriction;
-        float myFrontLeftForwardFriction = frontleft.forwardFriction.stiffness;
-        float myFrontRightForwardFriction = frontright.forwardFriction.stiffness;
-        float myFrontLeftSidewaysFriction = frontleft.sidewaysFriction.stiffness;
-        float myFrontRightSidewaysFriction = frontright.sidewaysFriction.stiffness;
-
-        myFrontLeftForwardFriction = tempCurrentForwardFriction;
-        myFrontRightForwardFriction = tempCurrentForwardFriction;
-        myFrontRightSidewaysFriction = tempCurrentSidewayFriction;
-        myFrontLeftSidewaysFriction = tempCurrentSidewayFriction;
-        frontleft.forwardFriction = Stiffness(frontleft.forwardFriction, myFrontLeftForwardFriction);
-        frontright.forwardFriction = Stiffness(frontright.forwardFriction, myFrontRightForwardFriction);
-        frontleft.sidewaysFriction = Stiffness(frontleft.sidewaysFriction, myFrontLeftSidewaysFriction);
-        frontright.sidewaysFriction = Stiffness(frontright.sidewaysFriction, myFrontRightSidewaysFriction);
+        frontleft.forwardFriction = Stiffness(frontleft.forwardFriction, currentForwardFriction);
+        frontright.forwardFriction = Stiffness(frontright.forwardFriction, currentForwardFriction);
+        frontleft.sidewaysFriction = Stiffness(frontleft.sidewaysFriction, currentSidewayFriction);
+        frontright.sidewaysFriction = Stiffness(frontright.sidewaysFriction, currentSidewayFriction);
 
     }
     // The friction curves are structs, so a changed copy is written back to the wheel.

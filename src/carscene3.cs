@@ -129,12 +129,8 @@ void Update ()
 		rigidbody.isKinematic =false;	
 		rigidbody.angularVelocity = Vector3.zero; 
 		transform.rotation = Quaternion.Euler (0,0,0);
-		float checkposx = checkedpos.x;
-		float checkposy = checkedpos.y;
-		float checkposz =checkedpos.z;
 			rigidbody.velocity = Vector3.zero;
-			float lateststoredtime = gametime;
-		transform.position = new Vector3(checkposx,checkposy,checkposz);
+		transform.position = checkedpos;
 		checkedcheckpoint = false;
 		levelfail = false;
 		isreset = false;

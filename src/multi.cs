@@ -66,8 +66,7 @@ public class multi : MonoBehaviour {
 				angle = (Mathf.Atan2(mouseDifference.y, mouseDifference.x) - initialMouseAngle) * Mathf.Rad2Deg;
 				print ("value of angle" + angle);	
 			} else if (touch.phase == TouchPhase.Ended) {
-				float f=0.1f;
-				angle=f;
+				angle=0.1f;
 				
 				rotating = false;
 			} 

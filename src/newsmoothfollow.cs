@@ -262,7 +262,6 @@ public	int p,q,r,s,t,u,v,w,x;
 				maxnumgoodss	=	selectlevel.maxgoods[JControlledCar.currentlevel-1];
 				minnumgoodss	=	selectlevel.mingoods[JControlledCar.currentlevel-1];
 				
-				string maxnumgoodsstr=maxnumgoodss+"";
 				
 				GUI.Label(new Rect(1132,1,133,62),string.Empty,IngameDataBGLogo2);
 				GUI.Label(new Rect(1159, 16, 100, 100),timstring,myStyle);

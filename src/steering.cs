@@ -78,8 +78,7 @@ public class steering:MonoBehaviour{
 		{
 			// On release the wheel snaps back to 0.1 degrees at once, not lerped, so steering
 			// input returns to near-centre.
-			float avg = 0.1f;
-			angle = avg;
+			angle = 0.1f;
 			rotating = false;	
 		}
 		
