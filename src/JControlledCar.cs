@@ -31,7 +31,7 @@ public class JControlledCar : MonoBehaviour
     static public Vector3 drivepos;
     static public Quaternion driverrotation;
     /// <summary>
-    /// Unused in the shown code.
+    /// Not read anywhere.
     /// </summary>
     Vector3 pausePos=new Vector3(0.21f, 0.30f, 1f);
     float steeringangle=0;
