@@ -17,7 +17,7 @@ public class selectlevel : MonoBehaviour {
 	public static int kkmaxtime;
 	public static int upgrad_page_cnt;
 
-	private GUITexture[] levels = new GUITexture[15];
+	private GUITexture[] levels = new GUITexture[maxgoods.Length];
 
 	public static void setGUIScale () {
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 (Screen.width / 1280f, Screen.height / 800f, 1));
